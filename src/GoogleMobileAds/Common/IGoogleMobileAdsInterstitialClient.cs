@@ -1,0 +1,20 @@
+namespace GoogleMobileAds.Common
+{
+    using GoogleMobileAds.Api;
+
+    /// <summary>
+    /// Platform interstitial operations; check IsLoaded before calling ShowInterstitial.
+    /// </summary>
+    internal interface IGoogleMobileAdsInterstitialClient
+    {
+        void CreateInterstitialAd(string adUnitId);
+
+        void LoadAd(AdRequest request);
+
+        bool IsLoaded();
+
+        void ShowInterstitial();
+
+        void DestroyInterstitial();
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Puts the wall on the screen's right edge in world space at start-up.
+/// </summary>
+public class rightWall : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		Vector3 mouseP = new Vector3(Screen.width,Screen.height,0.0f);
+		Vector3 screenP = Camera.main.ScreenToWorldPoint(mouseP);
+		float wallPos = screenP.x;
+		this.transform.position = new Vector2(wallPos,0.0f);
+	}
+
+}
