@@ -17,6 +17,7 @@ public static class BubbleScene
 
         var shockWave = Engine.Prefab("shockWave");
         shockWave.AddComponent<SpriteRenderer>();
+        shockWave.AddComponent<shockWaveColor>();
         var inkParticle = Particles("inkParticle");
         inkParticle.AddComponent<destroyHimself>().ExplosionParticle = inkParticle.GetComponent<ParticleSystem>();
         var inkSplash = Splash("inkSplash");

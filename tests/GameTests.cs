@@ -21,6 +21,7 @@ public class GameTests
     static void Launch()
     {
         MainGame.inGame = true;
+        UnityEngine.Random.seed = 1;
         Engine.Load(BubbleScene.Build);
         Engine.Step();
     }
@@ -30,6 +31,23 @@ public class GameTests
     static List<GameObject> With<T>() where T : Component
     {
         return Engine.Objects.Where(g => g.GetComponent<T>() != null).ToList();
+    }
+
+    static List<GameObject> Bubbles()
+    {
+        return Engine.Objects.Where(g => g.GetComponent<MonoBehaviour>() is moveBubble or middleBubbleMove or littleBubbleMove).ToList();
+    }
+
+    static string Colour(GameObject bubble)
+    {
+        return bubble.GetComponent<SpriteRenderer>().sprite.name;
+    }
+
+    /// <summary>Taps where the example's look command would aim.</summary>
+    static void Tap(GameObject bubble)
+    {
+        var pixel = BubbleScene.Pixel(bubble.transform.position);
+        BubbleScene.Command("tap " + pixel.x + " " + pixel.y);
     }
 
     [Fact]
@@ -116,5 +134,66 @@ public class GameTests
         Assert.Equal(3, GameObject.Find("rightWall").transform.position.x, 3);
         Assert.Equal(5, GameObject.Find("topWall").transform.position.y, 3);
         Assert.Equal("pattern1", GameObject.Find("background").GetComponent<SpriteRenderer>().sprite.name);
+    }
+
+    [Fact]
+    public void PoppingALargeBubbleScoresSplashesItsColourAndSplitsIt()
+    {
+        Engine.Wait(0.4f);
+        var bubble = Assert.Single(Bubbles());
+        Tap(bubble);
+        Assert.Equal("1", Game.scoreText.text);
+        Assert.DoesNotContain(Engine.Objects, g => g.tag == "mouseTouch");
+        var ink = Assert.Single(With<destroyHimself>()).GetComponent<ParticleSystem>().startColor;
+        Assert.Equal(new Color(ink.r, ink.g, ink.b, 0.8f), Assert.Single(With<inkSpashColor>()).GetComponent<SpriteRenderer>().color);
+        Assert.Equal(ink, Assert.Single(With<shockWaveColor>()).GetComponent<SpriteRenderer>().color);
+        var middles = With<middleBubbleMove>();
+        Assert.Equal(new[] { Colour(bubble), Colour(bubble) }, middles.Select(Colour));
+        Assert.Equal(middles, Bubbles());
+        Engine.Wait(0.98f);
+        Assert.Single(With<shockWaveColor>());
+        Engine.Step();
+        Assert.Empty(With<shockWaveColor>());
+    }
+
+    [Fact]
+    public void PoppingMiddleBubblesSplitsThemAndALittleOneOnlyScores()
+    {
+        Engine.Wait(0.4f);
+        Tap(Assert.Single(Bubbles()));
+        var middle = With<middleBubbleMove>()[0];
+        Tap(middle);
+        Tap(With<middleBubbleMove>()[0]);
+        Assert.Equal("3", Game.scoreText.text);
+        var littles = With<littleBubbleMove>();
+        Assert.Equal(Enumerable.Repeat(Colour(middle), 4), littles.Select(Colour));
+        Assert.Equal(littles, Bubbles());
+        Tap(littles[0]);
+        Assert.Equal("4", Game.scoreText.text);
+        Assert.Equal(3, Bubbles().Count);
+    }
+
+    [Fact]
+    public void SevenSameColourPopsGiveTheComboAndFourteenThe4xCombo()
+    {
+        Engine.Wait(0.4f);
+        var bubble = Bubbles()[0];
+        int colour = System.Array.IndexOf(bubble.GetComponent<moveBubble>().spriteImage, bubble.GetComponent<SpriteRenderer>().sprite);
+        for (int pop = 0; pop < 7; pop++)
+            Tap(Bubbles()[0]);
+        Assert.Empty(Bubbles());
+        Assert.Equal("13", Game.scoreText.text);
+        Assert.Single(Engine.Objects, g => g.name == "combo(Clone)");
+        Assert.Contains("sound combo", output.ToString());
+
+        for (int pop = 0; pop < 7; pop++)
+            Game.gameObject.SendMessage("comboCheck", colour);
+        Assert.Equal("25", Game.scoreText.text);
+        Assert.Single(Engine.Objects, g => g.name == "combo4x(Clone)");
+        Assert.Single(With<comboBigParticle>());
+
+        foreach (int next in Enumerable.Repeat(colour, 6).Append(colour + 1).Concat(Enumerable.Repeat(colour, 6)))
+            Game.gameObject.SendMessage("comboCheck", next);
+        Assert.Equal("25", Game.scoreText.text);
     }
 }
