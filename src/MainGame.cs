@@ -132,8 +132,10 @@ public class MainGame : MonoBehaviour
 
 	public void reStartGame ()
 	{
-		// A new banner is created on every game over, so it is released before the reload.
+		// A new banner is created on every game over and a new interstitial on every start, so both
+		// are released before the reload.
 		bannerView.Destroy ();
+		interstitial.Destroy ();
 		inGame = true;
 		Application.LoadLevel (Application.loadedLevel);
 	}

@@ -38,7 +38,7 @@ public class littleBubbleMove : MonoBehaviour
 		if(MainGame.inGame == false) {
 			Destroy (gameObject);
 		}
-		if(transform.position.y < -screenHeight) {
+		else if(transform.position.y < -screenHeight) {
 			MainGame.inGame = false;
 			GameObject sendMsg = GameObject.Find("GameControl");
 			sendMsg.SendMessage ("gameOver");

@@ -50,7 +50,7 @@ public class middleBubbleMove : MonoBehaviour {
 
 		// Unlike the large bubble there is no grace delay, so a split spawned near the bottom can
 		// end the game at once.
-		if ((transform.position.y < (-screenHeight))) {
+		else if ((transform.position.y < (-screenHeight))) {
 			MainGame.inGame = false;
 
 			GameObject gameControl = GameObject.Find("GameControl");

@@ -58,7 +58,7 @@ public class moveBubble : MonoBehaviour {
 		}
 
 		// Needs both checks: below the bottom edge by a half-height and past the grace delay.
-		if ((transform.position.y < (-screenHeight)) && bubbleDie) {
+		else if ((transform.position.y < (-screenHeight)) && bubbleDie) {
 			MainGame.inGame = false;
 
 			GameObject gameControl = GameObject.Find("GameControl");

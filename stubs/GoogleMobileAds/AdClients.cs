@@ -60,6 +60,7 @@ namespace GoogleMobileAds.Common
         public void DestroyInterstitial()
         {
             loaded = false;
+            Console.WriteLine("interstitial destroyed");
         }
     }
 }

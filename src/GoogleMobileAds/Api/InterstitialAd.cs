@@ -27,5 +27,10 @@ namespace GoogleMobileAds.Api
                 client.ShowInterstitial();
             }
         }
+
+        public void Destroy()
+        {
+            client.DestroyInterstitial();
+        }
     }
 }
