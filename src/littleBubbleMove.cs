@@ -13,9 +13,8 @@ public class littleBubbleMove : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// This is the top-right corner; only its y is used.
-		Vector3 bottomLeftCorner = new Vector3 (Screen.width, Screen.height, 0);
-		Vector3 edgeVector = Camera.main.ScreenToWorldPoint (bottomLeftCorner);
+		Vector3 topRightCorner = new Vector3 (Screen.width, Screen.height, 0);
+		Vector3 edgeVector = Camera.main.ScreenToWorldPoint (topRightCorner);
 		screenHeight = edgeVector.y;
 		bubbleHeight = renderer.bounds.extents.y;
 		// Half the bubble height is added, so a bubble counts as fallen only once it is fully
@@ -40,8 +39,8 @@ public class littleBubbleMove : MonoBehaviour
 		}
 		else if(transform.position.y < -screenHeight) {
 			MainGame.inGame = false;
-			GameObject sendMsg = GameObject.Find("GameControl");
-			sendMsg.SendMessage ("gameOver");
+			GameObject gameControl = GameObject.Find("GameControl");
+			gameControl.SendMessage ("gameOver");
 			Destroy (gameObject);
 		}
 	}
@@ -49,15 +48,15 @@ public class littleBubbleMove : MonoBehaviour
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		if (other.gameObject.tag == "mouseTouch") { //clicked
-			GameObject sendMsg = GameObject.Find("GameControl");
+			GameObject gameControl = GameObject.Find("GameControl");
 			// Score goes up before comboCheck, so a combo bonus adds on top of the single point.
-			sendMsg.SendMessage ("UpdateScore", 1);
-			sendMsg.SendMessage ("comboCheck", litBubbleSprNum);
+			gameControl.SendMessage ("UpdateScore", 1);
+			gameControl.SendMessage ("comboCheck", litBubbleSprNum);
 			Vector3 inkPos = new Vector3(transform.position.x, transform.position.y, 0);
 			GameObject inkGameObj = (GameObject) Instantiate (inkParticle, inkPos, Quaternion.identity);
 			inkGameObj.SendMessage ("InkColor",	litBubbleSprNum);
-			Vector3 spalshPos = new Vector3(transform.position.x, transform.position.y, 0);
-			GameObject splashGameObj = (GameObject) Instantiate(inkSplash, spalshPos, Quaternion.identity);
+			Vector3 splashPos = new Vector3(transform.position.x, transform.position.y, 0);
+			GameObject splashGameObj = (GameObject) Instantiate(inkSplash, splashPos, Quaternion.identity);
 			splashGameObj.SendMessage("InkSplashColor",
 			litBubbleSprNum);
 			Vector3 shockWavePos = new Vector3(transform.position.x, transform.position.y, 0);
