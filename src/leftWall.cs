@@ -6,9 +6,9 @@ public class leftWall : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		Vector3 edgeVector = new Vector3 (Screen.width, Screen.height, 0);
-		Vector3 maxHeight = Camera.main.ScreenToWorldPoint(edgeVector);
-		float minRange = -maxHeight.x;
+		Vector3 topRightCorner = new Vector3 (Screen.width, Screen.height, 0);
+		Vector3 edgeVector = Camera.main.ScreenToWorldPoint(topRightCorner);
+		float minRange = -edgeVector.x;
 		// Mirrors the right edge's x, which is the left edge only when the camera is centred on x
 		// = 0.
 		transform.position = new Vector2 (minRange, 0);

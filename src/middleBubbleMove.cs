@@ -22,9 +22,9 @@ public class middleBubbleMove : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Vector3 mouseP = new Vector3(Screen.width,Screen.height,0.0f);
-		Vector3 screenP = Camera.main.ScreenToWorldPoint(mouseP);
-		screenHeight = screenP.y;
+		Vector3 topRightCorner = new Vector3(Screen.width,Screen.height,0.0f);
+		Vector3 edgeVector = Camera.main.ScreenToWorldPoint(topRightCorner);
+		screenHeight = edgeVector.y;
 
 		bubbleHeight = renderer.bounds.extents.y;
 		// Adding the half-height means the bubble counts as lost only once it is fully below the

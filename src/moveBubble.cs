@@ -30,9 +30,9 @@ public class moveBubble : MonoBehaviour {
 
 	void Start () {
 		//화면 세로의 길이 (월드 좌표)
-		Vector3 mouseP = new Vector3(Screen.width,Screen.height,0.0f);
-		Vector3 screenP = Camera.main.ScreenToWorldPoint(mouseP);
-		screenHeight = screenP.y;
+		Vector3 topRightCorner = new Vector3(Screen.width,Screen.height,0.0f);
+		Vector3 edgeVector = Camera.main.ScreenToWorldPoint(topRightCorner);
+		screenHeight = edgeVector.y;
 		
 		//공 크기 측정
 		bubbleHeight = renderer.bounds.extents.y;

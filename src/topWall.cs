@@ -7,9 +7,9 @@ public class topWall : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Vector3 mouseP = new Vector3(Screen.width,Screen.height,0.0f);
-		Vector3 screenP = Camera.main.ScreenToWorldPoint(mouseP);
-		float wallPos = screenP.y;
+		Vector3 topRightCorner = new Vector3(Screen.width,Screen.height,0.0f);
+		Vector3 edgeVector = Camera.main.ScreenToWorldPoint(topRightCorner);
+		float wallPos = edgeVector.y;
 		this.transform.position = new Vector2(0.0f,wallPos);
 	}
 
