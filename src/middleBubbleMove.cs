@@ -87,9 +87,9 @@ public class middleBubbleMove : MonoBehaviour {
 				GameObject bubbleObject = (GameObject) Instantiate (littleBubbles, Pos, Quaternion.identity);
 				// The int overload is used, so horizontal speed is a whole number from -5 to 4 and
 				// upward speed from 1 to 3.
-				float aPos = Random.Range(-5,5);
-				float bPos = Random.Range(1,4);
-				bubbleObject.rigidbody2D.velocity = new Vector2(aPos,bPos);
+				float forceX = Random.Range(-5,5);
+				float forceY = Random.Range(1,4);
+				bubbleObject.rigidbody2D.velocity = new Vector2(forceX,forceY);
 				bubbleObject.SendMessage("bubbleColor",midBubbleSprNum);
 			
 			

@@ -100,9 +100,9 @@ public class moveBubble : MonoBehaviour {
 					GameObject bubbleObject = (GameObject)Instantiate (middleBubbles, Pos, Quaternion.identity);
 					// Integer Random.Range excludes the max: x speed from -5 to 4, y speed from 1
 					// to 3.
-					float aPos = Random.Range (-5, 5);
-					float bPos = Random.Range (1, 4);
-					bubbleObject.rigidbody2D.velocity = new Vector2 (aPos, bPos);
+					float forceX = Random.Range (-5, 5);
+					float forceY = Random.Range (1, 4);
+					bubbleObject.rigidbody2D.velocity = new Vector2 (forceX, forceY);
 					bubbleObject.SendMessage ("bubbleColor", bubbleSprNum);
 				}
 
